@@ -25,11 +25,16 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: Start for objects made before it, Update, physics, destroys, then a pending
-        /// scene load.
+        /// One frame: a scene load asked for in the last one, Start for objects made before this
+        /// frame, Update, physics, then destroys.
         /// </summary>
         public static void Step()
         {
+            if (pendingScene != null)
+            {
+                Load(pendingScene);
+                pendingScene = null;
+            }
             List<GameObject> live = new List<GameObject>(objects);
             foreach (GameObject o in live)
             {
@@ -47,10 +52,6 @@ namespace UnityEngine
             doomed.Clear();
             Time.time += Time.deltaTime;
             Input.EndFrame();
-            if (pendingScene == null) return;
-            string scene = pendingScene;
-            pendingScene = null;
-            Load(scene);
         }
     }
 
@@ -147,7 +148,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        /// <summary>Takes effect at the end of the frame.</summary>
+        /// <summary>Takes effect when the frame ends.</summary>
         public static void LoadScene(string sceneName)
         {
             Engine.pendingScene = sceneName;
