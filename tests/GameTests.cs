@@ -18,7 +18,8 @@ public class GameTests
 
     public GameTests()
     {
-        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "Game.Tests.prefs");
+        File.Delete(PlayerPrefs.path);
         Engine.scenes["SampleScene"] = Program.SampleScene;
         Engine.Load("SampleScene");
         Input.Hold(new string[0]);
