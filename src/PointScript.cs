@@ -43,7 +43,7 @@ public class PointScript : MonoBehaviour
             bounceDir = -bounceSpeed;
         }
 
-        transform.Translate(0, bounceDir * Time.deltaTime, 0);
+        transform.Translate(0, bounceDir * Time.deltaTime, 0, Space.World);
 
         transform.Rotate(0, 0, rotSpeed * Time.deltaTime);
     }

@@ -32,7 +32,7 @@ public class ShurikenScript : MonoBehaviour
     void Update()
     {
         transform.Rotate(0, 0, turnDir * Time.deltaTime);
-        transform.Translate(speedDir * Time.deltaTime, 0, 0);
+        transform.Translate(speedDir * Time.deltaTime, 0, 0, Space.World);
         // Stars remove themselves at the far edge independent of the group.
         if(ShurikenGroupScript.fromLeft && transform.position.x > GeneralScript.right){
             Destroy(gameObject);

@@ -201,7 +201,8 @@ public class GameTests
         Only(events => events.Enemy3);
         Land();
         Until(() => Count("Shuriken(Clone)") > 0);
-        Assert.All(Engine.objects.Where(o => o.name == "Shuriken(Clone)"), star =>
+        GameObject[] stars = Engine.objects.Where(o => o.name == "Shuriken(Clone)").ToArray();
+        Assert.All(stars, star =>
         {
             Assert.Contains(star.transform.position.y, new[] { -2f, 0.5f, 3f, 5.5f, 8f });
             Assert.True(Math.Abs(star.transform.position.x) >= GeneralScript.right);
@@ -209,17 +210,31 @@ public class GameTests
         Until(() => EventScript.currIndex == 1, keys: "Duck");
         Assert.False(GeneralScript.GameOver);
         Assert.Equal(0, Hazards);
+        // Spinning, each star still flies straight across, so all have gone by the frame after.
+        Play(1);
+        Assert.All(stars, star => Assert.True(star == null));
     }
 
     [Fact]
     public void APointCountsOnceAndGoes()
     {
+        Only(events => events.Enemy3);
         Land();
         Until(() => General.score == 1);
         Play(60);
         Assert.Equal(1, General.score);
         Assert.Equal("Score = 1", Text("Score"));
         Assert.Equal(7, Count("Point(Clone)"));
+        // Spinning, the next point (-3, 4.75) bobs straight up and turns 2 above where it began,
+        // while the player ducks under the stars.
+        Transform point = Engine.objects.First(o => o.name == "Point(Clone)").transform;
+        float highest = point.position.y;
+        Until(() => point.position.y < highest, () =>
+        {
+            Assert.Equal(-3f, point.position.x);
+            highest = Math.Max(highest, point.position.y);
+        }, "Duck");
+        Assert.Equal(6.75f, highest, 1);
     }
 
     [Fact]

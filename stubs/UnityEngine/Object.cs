@@ -113,8 +113,17 @@ namespace UnityEngine
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Quaternion rotation;
 
-        public void Translate(float x, float y, float z)
+        public void Translate(float x, float y, float z) => Translate(x, y, z, Space.Self);
+
+        public void Translate(float x, float y, float z, Space relativeTo)
         {
+            if (relativeTo == Space.Self)
+            {
+                // Along the object's own axes, turned about z only: the scripts rotate in the plane.
+                double angle = rotation.eulerAngles.z * Math.PI / 180;
+                float cos = (float)Math.Cos(angle), sin = (float)Math.Sin(angle);
+                (x, y) = (x * cos - y * sin, x * sin + y * cos);
+            }
             position += new Vector3(x, y, z);
         }
 

@@ -30,6 +30,8 @@ namespace UnityEngine
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
     }
 
+    public enum Space { World, Self }
+
     /// <summary>Keeps the angles turned by Transform.Rotate; nothing is drawn.</summary>
     public struct Quaternion
     {
