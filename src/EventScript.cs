@@ -60,6 +60,6 @@ public class EventScript : MonoBehaviour
         if(currPGptr != null){
             currPGptr.GetComponent<PointGroupScript>().GetRidOfMe();
         }
-        currPGptr = Instantiate(PointGroup, transform.position, transform.rotation) as GameObject;
+        currPGptr = Instantiate(PointGroup, transform.position, transform.rotation);
     }
 }

@@ -42,9 +42,9 @@ public class GeneralScript : MonoBehaviour
         score = 0;
         // League thresholds scale with the number of events; with 3 events they are 4, 14 and 21
         // points.
-        bronze = (int)((int)(GameObject.Find("Main Camera").GetComponent<EventScript>().numEvents) * 1.6);
-        silver = (int)((int)(GameObject.Find("Main Camera").GetComponent<EventScript>().numEvents) * 4.8);
-        gold = (int)((int)(GameObject.Find("Main Camera").GetComponent<EventScript>().numEvents) * 7.2);
+        bronze = (int)(GameObject.Find("Main Camera").GetComponent<EventScript>().numEvents * 1.6);
+        silver = (int)(GameObject.Find("Main Camera").GetComponent<EventScript>().numEvents * 4.8);
+        gold = (int)(GameObject.Find("Main Camera").GetComponent<EventScript>().numEvents * 7.2);
         winText.text = "";
         highScore.text = "";
         HighLeague.text = "";

@@ -11,14 +11,14 @@ public class PointGroupScript : MonoBehaviour
     void Start()
     {
         transform.position = new Vector3(0f, 0f, 0f);
-        pointList[0] = Instantiate(point, new Vector3(.5f, 7.25f, -.004f), transform.rotation) as GameObject;
-        pointList[1] = Instantiate(point, new Vector3(-3.0f, 4.75f, -.004f), transform.rotation) as GameObject;
-        pointList[2] = Instantiate(point, new Vector3(3f, 2.25f, -.004f), transform.rotation) as GameObject;
-        pointList[3] = Instantiate(point, new Vector3(-11.5f, -2.25f, -.004f), transform.rotation) as GameObject;
-        pointList[4] = Instantiate(point, new Vector3(11.5f, -2.25f, -.004f), transform.rotation) as GameObject;
-        pointList[5] = Instantiate(point, new Vector3(-6f, 1.5f, -.004f), transform.rotation) as GameObject;
-        pointList[6] = Instantiate(point, new Vector3(6f, -1.75f, -.004f), transform.rotation) as GameObject;
-        pointList[7] = Instantiate(point, new Vector3(.0f, -.25f, -.004f), transform.rotation) as GameObject;
+        pointList[0] = Instantiate(point, new Vector3(.5f, 7.25f, -.004f), transform.rotation);
+        pointList[1] = Instantiate(point, new Vector3(-3.0f, 4.75f, -.004f), transform.rotation);
+        pointList[2] = Instantiate(point, new Vector3(3f, 2.25f, -.004f), transform.rotation);
+        pointList[3] = Instantiate(point, new Vector3(-11.5f, -2.25f, -.004f), transform.rotation);
+        pointList[4] = Instantiate(point, new Vector3(11.5f, -2.25f, -.004f), transform.rotation);
+        pointList[5] = Instantiate(point, new Vector3(-6f, 1.5f, -.004f), transform.rotation);
+        pointList[6] = Instantiate(point, new Vector3(6f, -1.75f, -.004f), transform.rotation);
+        pointList[7] = Instantiate(point, new Vector3(.0f, -.25f, -.004f), transform.rotation);
     }
 
     void Update()

@@ -26,7 +26,7 @@ public class ShurikenGroupScript : MonoBehaviour
                 float rand1 = Random.Range(GeneralScript.left * 3, GeneralScript.left); //left
                 // Picks one of five rows: y = -2, 0.5, 3, 5.5 or 8.
                 float rand2 = Random.Range(0, 5) * 2.5f - 2; //one of five platform. subtract 2 to account for bug 
-                shurikenList[i] = Instantiate(shuriken, new Vector3(rand1, rand2, -.004f), transform.rotation) as GameObject;
+                shurikenList[i] = Instantiate(shuriken, new Vector3(rand1, rand2, -.004f), transform.rotation);
             }
         }else if(coinflip == 0){
             fromLeft = false;
@@ -35,7 +35,7 @@ public class ShurikenGroupScript : MonoBehaviour
             {
                 float rand1 = Random.Range(GeneralScript.right, GeneralScript.right * 3); //right
                 float rand2 = Random.Range(0, 5) * 2.5f - 2; //one of five platform. subtract 2 to account for bug
-                shurikenList[i] = Instantiate(shuriken, new Vector3(rand1, rand2, -.004f), transform.rotation) as GameObject;
+                shurikenList[i] = Instantiate(shuriken, new Vector3(rand1, rand2, -.004f), transform.rotation);
             }
         }
 
