@@ -19,8 +19,7 @@ public class ColumnGroupScript : MonoBehaviour
         nextIndex = 0;
         columnBarrage = new int[numColumns];
         for(int i = 0; i < columnBarrage.Length ; i++){
-            int rand = Random.Range(0, 4);
-            columnBarrage[i] = rand;
+            columnBarrage[i] = Random.Range(0, 4);
         }
     }
 
@@ -30,7 +29,7 @@ public class ColumnGroupScript : MonoBehaviour
         if(currIndex == nextIndex && nextIndex < numColumns){
             // Lane 0..3 maps to x = -11.24, -3.75, 3.74, 11.23.
             float colX = columnBarrage[currIndex]*7.49f - 11.24f; //Magic numbers -.- 
-            GameObject newColumn = Instantiate(Column, new Vector3(colX, -8.5f, -0.05f), transform.rotation);
+            Instantiate(Column, new Vector3(colX, -8.5f, -0.05f), transform.rotation);
             nextIndex++;
         }
         // currIndex is raised by each column as it finishes, so the group ends only after the last

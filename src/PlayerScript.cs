@@ -39,8 +39,7 @@ public class PlayerScript : MonoBehaviour
             transform.localScale = normal;
             // Ducking halves the height 1.8 to 0.9, so the centre is moved by 0.45 to keep the
             // feet in place; standing up reverses it.
-            Vector3 unduck = new Vector3(transform.position.x, transform.position.y + 0.45f, transform.position.z);
-            transform.position = unduck;
+            transform.position = new Vector3(transform.position.x, transform.position.y + 0.45f, transform.position.z);
             
         }
 
@@ -70,8 +69,7 @@ public class PlayerScript : MonoBehaviour
     void Duck()
     {
         transform.localScale = duck;
-        Vector3 duckPos = new Vector3(transform.position.x, transform.position.y - .45f, transform.position.z);
-        transform.position = duckPos;
+        transform.position = new Vector3(transform.position.x, transform.position.y - .45f, transform.position.z);
         ducking = true;
     }
 
