@@ -14,7 +14,7 @@ public class EventScript : MonoBehaviour
     private GameObject[] Events;
     public int numEvents = 3;
     public GameObject PointGroup;
-    private GameObject currPGptr;
+    private GameObject currPointGroup;
 
     void Start()
     {
@@ -57,9 +57,9 @@ public class EventScript : MonoBehaviour
     /// Replaces the current set of points with a fresh one, removing any left uncollected.
     /// </summary>
     public void CreatePoints(){
-        if(currPGptr != null){
-            currPGptr.GetComponent<PointGroupScript>().GetRidOfMe();
+        if(currPointGroup != null){
+            currPointGroup.GetComponent<PointGroupScript>().GetRidOfMe();
         }
-        currPGptr = Instantiate(PointGroup, transform.position, transform.rotation);
+        currPointGroup = Instantiate(PointGroup, transform.position, transform.rotation);
     }
 }

@@ -23,19 +23,19 @@ public class ShurikenGroupScript : MonoBehaviour
             transform.position = new Vector3(GeneralScript.left*3, 0, -.004f);
             for (int i = 0; i < shurikenList.Length; i++)
             {
-                float rand1 = Random.Range(GeneralScript.left * 3, GeneralScript.left); //left
+                float shurikenX = Random.Range(GeneralScript.left * 3, GeneralScript.left); //left
                 // Picks one of five rows: y = -2, 0.5, 3, 5.5 or 8.
-                float rand2 = Random.Range(0, 5) * 2.5f - 2; //one of five platform. subtract 2 to account for bug 
-                shurikenList[i] = Instantiate(shuriken, new Vector3(rand1, rand2, -.004f), transform.rotation);
+                float shurikenY = Random.Range(0, 5) * 2.5f - 2; //one of five platform. subtract 2 to account for bug 
+                shurikenList[i] = Instantiate(shuriken, new Vector3(shurikenX, shurikenY, -.004f), transform.rotation);
             }
         }else if(coinflip == 0){
             fromLeft = false;
             transform.position = new Vector3(GeneralScript.right*3, 0, -.004f);
             for (int i = 0; i < shurikenList.Length; i++)
             {
-                float rand1 = Random.Range(GeneralScript.right, GeneralScript.right * 3); //right
-                float rand2 = Random.Range(0, 5) * 2.5f - 2; //one of five platform. subtract 2 to account for bug
-                shurikenList[i] = Instantiate(shuriken, new Vector3(rand1, rand2, -.004f), transform.rotation);
+                float shurikenX = Random.Range(GeneralScript.right, GeneralScript.right * 3); //right
+                float shurikenY = Random.Range(0, 5) * 2.5f - 2; //one of five platform. subtract 2 to account for bug
+                shurikenList[i] = Instantiate(shuriken, new Vector3(shurikenX, shurikenY, -.004f), transform.rotation);
             }
         }
 
